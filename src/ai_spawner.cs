@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class ai_spawner : MonoBehaviour {
+	GameObject player;
+	public float detectrange;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	void Update()
+	{
+		player = GameObject.FindWithTag ("Player");
+		if (!player) {
+			return;		
+		}
+		//check if any children are nearby and can spawn
+		foreach (Transform childs in gameObject.transform) {
+			// A child spawns only within detectrange of the player and only once its enabledisable
+			// timer has set canspawn again.
+			if((Vector3.Distance(childs.position,player.transform.position) <= detectrange)&&childs.GetComponent<enabledisable>().canspawn)
+			{
+				maketheenemy(childs.position);
+				childs.GetComponent<enabledisable>().spawned++;
+				// Clearing canspawn restarts that child's interval timer.
+				childs.GetComponent<enabledisable>().canspawn=false;
+				
+			}	
+			
+		}
+
+	}
+
+	[RPC]
+	public void maketheenemy(Vector3 v)
+	{
+	
+		GameObject lol= PhotonNetwork.Instantiate("zombie",v,Quaternion.identity,0);
+	}
+	
+}
