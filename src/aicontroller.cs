@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class aicontroller : MonoBehaviour {
 
@@ -112,15 +113,20 @@ public class aicontroller : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// One hit lowers target health by dmg and drops the main camera height by 0.2, which cameraA
-	/// eases back.
+	/// Each second of attack, one hit lowers target health by dmg and drops the main camera height
+	/// by 0.2, which cameraA eases back.
 	/// </summary>
-	public void attacking()
+	public IEnumerator attacking()
 	{
-		target.GetComponent<stats> ().health -= dmg;
-		Camera.main.GetComponent<cameraA> ().height -= 0.2f;
-		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("zombie_att"));
-		target.GetComponent<AudioSource> ().PlayOneShot ((AudioClip)Resources.Load ("p_hurt"));
+		while (true) {
+			yield return new WaitForSeconds(1f);
+			if (isattacking) {
+				target.GetComponent<stats> ().health -= dmg;
+				Camera.main.GetComponent<cameraA> ().height -= 0.2f;
+				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("zombie_att"));
+				target.GetComponent<AudioSource> ().PlayOneShot ((AudioClip)Resources.Load ("p_hurt"));
+			}
+		}
 	}
 
 }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class settingmng : MonoBehaviour {
+
+	public GameObject shopbutton;
+}

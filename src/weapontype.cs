@@ -1,0 +1,1 @@
+public enum weapontype {melee, pistol, smg, shotgun, okay};
