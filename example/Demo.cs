@@ -172,6 +172,8 @@ public static class Demo {
 		walk.attackrange = 1.5f;
 		walk.head = Obj("head", -11.3f, 1.7f, -11.3f, walker);
 		walk.waypoints = new[] { Obj("waypoint1", -14.1f, 0.1f, -14.1f), Obj("waypoint2", -3.5f, 0.1f, -3.5f) };
+		// The scene starts, as the engine starts it, before any input.
+		Play("");
 	}
 
 	// One line of input: keys and buttons pressed in its first frame and held, axes held, clicks made

@@ -75,6 +75,9 @@ public class Jobs : Scene {
 		Assert.False(Control.gliding);
 		Assert.InRange(player.transform.position.x, -8.5f, -7.5f);
 		Near(0.1f, player.transform.position.y);
+		Vector3 landed = GameObject.Find("glider").transform.position;
+		Demo.Play("x10");
+		Near(landed, GameObject.Find("glider").transform.position);
 	}
 
 	[Fact]
