@@ -69,7 +69,7 @@ public class headrange : MonoBehaviour {
 		int agro = 0;
 		for(int i=0;i<inrange.Count;i++)
 		{
-			if (inrange[i].GetComponent<AGRO>().agro>agro) {
+			if (inrange[i] && inrange[i].GetComponent<AGRO>().agro>agro) {
 				agro=inrange[i].GetComponent<AGRO>().agro;
 				index=i;			
 			}
@@ -77,7 +77,8 @@ public class headrange : MonoBehaviour {
 
 		if(inrange.Count==0)
 			return null;
-		// A destroyed entry still counts as present; the last-seen marker is used in its place.
+		// A destroyed entry stays in the list but is passed over; if the pick is still one (no
+		// live agro above zero and the first entry gone), the last-seen marker is used in its place.
 		if(inrange[index])
 		return inrange[index];
 		else if(hasseenplayer)

@@ -62,7 +62,12 @@ namespace UnityEngine {
 				Engine.Send(b, "OnEnable");
 			return c;
 		}
-		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+		// Unity's rule: a destroyed object can't be asked for its components.
+		public T GetComponent<T>() {
+			if (destroyed)
+				throw new System.InvalidOperationException(name + " has been destroyed");
+			return components.OfType<T>().FirstOrDefault();
+		}
 		public T[] GetComponentsInChildren<T>() { return Tree(false).SelectMany(g => g.components.OfType<T>()).ToArray(); }
 		public void SetActive(bool value) { activeSelf = value; }
 		// This object and its children, all of them or only the active ones.

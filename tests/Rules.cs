@@ -25,7 +25,7 @@ public class Rules : Scene {
 	}
 
 	[Fact]
-	public void TheHeadRangePicksTheHighestAgroAndADestroyedPickGivesTheLastSeenMarkerOrNothing() {
+	public void TheHeadRangePicksTheHighestAgroAndPassesOverDestroyedOnesToTheLastSeenMarkerOrNothing() {
 		headrange range = Zone(100), unseen = Zone(200);
 		GameObject high = Thing(100, 7), low = Thing(100, 5), tie = Thing(100, 7), gone = Thing(200, 3);
 		Demo.Play("");
@@ -35,6 +35,8 @@ public class Rules : Scene {
 		Assert.Equal(new Vector3(0, 0, 50), range.lastseen.transform.position);
 		Assert.Same(tie, range.tg);
 		Object.Destroy(tie);
+		Assert.Same(low, range.checkdesiredtarget());
+		Object.Destroy(low);
 		Assert.Same(range.lastseen, range.checkdesiredtarget());
 		Object.Destroy(gone);
 		Assert.Null((object)unseen.checkdesiredtarget());
