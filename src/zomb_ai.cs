@@ -68,7 +68,8 @@ public class zomb_ai : MonoBehaviour {
 			Vector3 tartget = curtarget.transform.position;
 			tartget.y = transform.position.y;
 			
-			if (move) {
+			// After an attack the zombie waits until the target is out of attack range again.
+			if (move || Vector3.Distance(transform.position, curtarget.transform.position) > attackrange) {
 				if (Vector3.Distance(transform.position, curtarget.transform.position) <= attackrange) {
 					anim.SetTrigger("attack");
 					anim.SetBool ("walk",false);

@@ -181,7 +181,7 @@ public class Jobs : Scene {
 	}
 
 	[Fact]
-	public void TheWaypointZombieWalksItsRouteFollowsAPlayerItSpotsAndGivesUpPastTwenty() {
+	public void TheWaypointZombieWalksItsRouteFollowsAndAttacksAPlayerItSpotsAndGivesUpPastTwenty() {
 		zomb_ai walker = Of<zomb_ai>("walker");
 		Demo.Play("x50");
 		Assert.Equal(1, walker.p);
@@ -189,7 +189,13 @@ public class Jobs : Scene {
 		Assert.True(walker.sawtarget);
 		Assert.Same(player, walker.curtarget);
 		Demo.Play("x300");
-		Assert.True(walker.GetComponent<Animator>().GetBool("attack"));
+		Animator anim = walker.GetComponent<Animator>();
+		Assert.True(anim.GetBool("attack"));
+		// The animator takes the trigger; the player steps away, and the walker follows and attacks again.
+		anim.SetBool("attack", false);
+		player.transform.position = new Vector3(4, 0.1f, 4);
+		Demo.Play("x250");
+		Assert.True(anim.GetBool("attack"));
 		player.transform.position = new Vector3(25, 0.1f, 25);
 		Demo.Play("");
 		Assert.False(walker.sawtarget);
