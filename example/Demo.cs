@@ -120,6 +120,7 @@ public static class Demo {
 		GameObject glider = Obj("glider", 0, 0, 0, null, "glider");
 		Box<BoxCollider>(glider, 0, 0.8f, 1.6f, 0.8f);
 		Obj("seat", 0, -0.9f, 0, glider);
+		glider.AddComponent<PhotonView>().viewID = 2;
 		glider.AddComponent<FlightScript>().camerapos = Obj("camerapos", 0, 1, -3, glider);
 		Place(glider, -2.5f, 2.4f, 0.7f, 270);
 
@@ -127,6 +128,7 @@ public static class Demo {
 		GameObject car = Obj("car", 0, 0, 0, null, "carDoor");
 		Box<BoxCollider>(car, 0.9f, 4, 1.8f, 2);
 		car.AddComponent<AudioSource>();
+		car.AddComponent<PhotonView>().viewID = 1;
 		Obj("seat", 0, 0.1f, 0, car);
 		Obj("sitPoint", -2, 0.1f, 0, car);
 		car_cont drive = car.AddComponent<car_cont>();

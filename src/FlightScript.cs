@@ -12,8 +12,8 @@ public class FlightScript : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// It only flies with a player on board.
-		if (!objPlayer) {
+		// It only flies with this client's own player on board; another player's client flies his.
+		if (!objPlayer || objPlayer.tag != "Player") {
 			return;
 		}
 		transform.Translate (Vector3.forward * speed * Time.deltaTime);

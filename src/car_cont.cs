@@ -21,7 +21,8 @@ public class car_cont : MonoBehaviour {
 		if (driver) {
 			// Engine audio plays only while a driver is assigned.
 			GetComponent<AudioSource>().enabled=true;
-			if(driver.GetComponent<controller>().driving)
+			// Only this client's own driver steers; another player's car is driven on his client.
+			if(driver.GetComponent<controller>().driving && driver.tag == "Player")
 			{
 			
 				// The sign of the vertical input sets direction, so negative input reverses at the

@@ -116,12 +116,13 @@ public int kol;
 					//check if it is a car door
 					if(hit.transform.gameObject.tag =="carDoor"){
 						showinteractiontext("DRIVE");
-						// Stored here because getinside reads car.
+						// getinside finds the car by its view id on every client; buffered like the exit,
+						// so late joiners replay both.
 						car=hit.transform.gameObject;
 						if(CFInput.GetKeyDown(KeyCode.E))
 						{
 							//get in inside the car
-							GetComponent<PhotonView>().RPC("getinside",PhotonTargets.All);
+							GetComponent<PhotonView>().RPC("getinside",PhotonTargets.AllBuffered,car.GetComponent<PhotonView>().viewID);
 						}
 					}
 					if(hit.transform.gameObject.tag=="shopobj"){
@@ -129,12 +130,12 @@ public int kol;
 					}
 					if(hit.transform.gameObject.tag=="glider" && ! hit.transform.gameObject.GetComponent<FlightScript>().gliderBroken ){
 						showinteractiontext("glide");
-						// Stored here because getinglider reads glider.
+						// getinglider finds the glider by its view id on every client.
 						glider=hit.transform.gameObject;
 						if(CFInput.GetKeyDown(KeyCode.E))
 						{
 							//get on the glider
-							GetComponent<PhotonView>().RPC("getinglider",PhotonTargets.All);
+							GetComponent<PhotonView>().RPC("getinglider",PhotonTargets.All,glider.GetComponent<PhotonView>().viewID);
 						}
 					}
 					
@@ -176,9 +177,10 @@ public int kol;
 		
 	}
 	void FixedUpdate(){
-		if (!driving) {	
+		if (!driving && gameObject.tag == "Player") {	
 			
-			// Movement comes through animator parameters; sprinting at full forward gives v = 2.
+			// Only this client's own player moves by its input, through animator parameters;
+			// sprinting at full forward gives v = 2.
 			anim.SetFloat("v",CFInput.GetAxis("Vertical")*sprint);
 			anim.SetFloat ("h", CFInput.GetAxis ("Horizontal")*sprint);
 		}
@@ -263,8 +265,9 @@ public int kol;
 
 
 	[RPC]
-	private void getinside()
+	private void getinside(int carid)
 	{
+		car = PhotonView.Find(carid).gameObject;
 		GetComponent<weapons>().canshoot=false;
 		anim.applyRootMotion=false;
 		driving = true;
@@ -299,8 +302,9 @@ public int kol;
 	}
 
 	[RPC]
-	private void getinglider()
+	private void getinglider(int gliderid)
 	{
+		glider = PhotonView.Find(gliderid).gameObject;
 		anim.SetBool ("glider", true);
 		anim.applyRootMotion=false;
 		GetComponent<weapons>().canshoot=false;

@@ -7,6 +7,11 @@ using UnityEngine;
 public enum PhotonTargets { All, AllBuffered }
 
 public class PhotonView : MonoBehaviour {
+	// The id that names this view on every client; a scene's views get theirs from the scene.
+	public int viewID;
+	public static PhotonView Find(int viewID) {
+		return Object.FindObjectsOfType<PhotonView>().FirstOrDefault(v => v.viewID == viewID);
+	}
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters) {
 		foreach (MonoBehaviour b in gameObject.components.OfType<MonoBehaviour>().ToList()) {
 			MethodInfo m = b.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

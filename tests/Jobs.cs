@@ -15,9 +15,10 @@ public class Jobs : Scene {
 
 	[Fact]
 	public void WalkingSetsTheAnimatorAndSprintingDoublesItAndStopsShooting() {
-		Animator anim = player.GetComponent<Animator>();
+		Animator anim = player.GetComponent<Animator>(), others = Remote().GetComponent<Animator>();
 		Demo.Play("Vertical=0.5 Horizontal=-0.5 x2");
 		Near(0.5f, anim.GetFloat("v"));
+		Assert.Equal(0, others.GetFloat("v"));
 		Near(-0.5f, anim.GetFloat("h"));
 		Demo.Play("LeftShift Vertical=1 x2");
 		Near(2, anim.GetFloat("v"));
@@ -49,7 +50,7 @@ public class Jobs : Scene {
 
 	[Fact]
 	public void TheCarSeatsTheDriverDrivesWithEasingAndLetsHimOutAtItsSide() {
-		GameObject car = GameObject.Find("car");
+		GameObject car = GameObject.Find("car"), other = Remote();
 		player.transform.position = new Vector3(-8.1f, 0.1f, 0.7f);
 		Demo.Play("MouseX=-1 x18");
 		Assert.Equal("DRIVE", Prompt);
@@ -63,10 +64,19 @@ public class Jobs : Scene {
 		Demo.Play("E");
 		Assert.False(Control.driving);
 		Near(car.transform.Find("sitPoint").position, player.transform.position);
+		// Another player's client sends his entry; his car is not driven by this client's input.
+		other.GetComponent<PhotonView>().RPC("getinside", PhotonTargets.AllBuffered, car.GetComponent<PhotonView>().viewID);
+		Vector3 parked = car.transform.position;
+		Demo.Play("Vertical=1 x10");
+		Assert.Same(other, car.GetComponent<car_cont>().driver);
+		Near(parked, car.transform.position);
+		other.GetComponent<PhotonView>().RPC("getoutofcar", PhotonTargets.AllBuffered);
+		Near(car.transform.Find("sitPoint").position, other.transform.position);
 	}
 
 	[Fact]
 	public void TheGliderFliesThePlayerAndLandsHim() {
+		GameObject other = Remote();
 		Demo.Play("MouseX=-1 x18");
 		Assert.Equal("glide", Prompt);
 		Demo.Play("E");
@@ -77,6 +87,11 @@ public class Jobs : Scene {
 		Near(0.1f, player.transform.position.y);
 		Vector3 landed = GameObject.Find("glider").transform.position;
 		Demo.Play("x10");
+		Near(landed, GameObject.Find("glider").transform.position);
+		// Another player's client sends his boarding; this client leaves his flight to it.
+		other.GetComponent<PhotonView>().RPC("getinglider", PhotonTargets.All, GameObject.Find("glider").GetComponent<PhotonView>().viewID);
+		Demo.Play("Horizontal=1 x10");
+		Assert.True(other.GetComponent<controller>().gliding);
 		Near(landed, GameObject.Find("glider").transform.position);
 	}
 

@@ -14,6 +14,13 @@ public abstract class Scene {
 		player = GameObject.FindWithTag("Player");
 	}
 
+	// Another player's copy, as the room shows it on this client: his own input and raycasts are on his client.
+	protected GameObject Remote() {
+		GameObject other = (GameObject)Object.Instantiate(player, new Vector3(10, 0.1f, 10), Quaternion.identity);
+		other.tag = "otherplayer";
+		return other;
+	}
+
 	protected static T Of<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 	protected static string Prompt { get { return Of<Text>("interactiontext").text; } }
 	protected weapons Arms { get { return player.GetComponent<weapons>(); } }
