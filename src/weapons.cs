@@ -55,6 +55,8 @@ public class weapons : MonoBehaviour {
 		for (int i = 0; i< weap.Count; i++) {
 			if (weap[i].quantity <= 0) {
 				weap.RemoveAt(i);
+				// As with a drop, selection resets to slot 0.
+				choosen = 0;
 			}
 		}
 	
@@ -78,6 +80,10 @@ public class weapons : MonoBehaviour {
 			}
 		}
 
+		// With nothing held there is no weapon to work with.
+		if (weap.Count == 0) {
+			return;
+		}
 		chosenweap = weap[choosen];
 		shootaudio = (AudioClip)Resources.Load(chosenweap.shootaudio);
 		blankaudio = (AudioClip)Resources.Load ("blank");

@@ -46,6 +46,14 @@ public class Jobs : Scene {
 		Assert.Equal(new[] { "pistol", "smg" }, Arms.weap.Select(w => w.name));
 		Demo.Play("drop=1");
 		Assert.Single(Arms.weap);
+		// Dropping the last item leaves nothing in hand, and the engine logs no error.
+		System.IO.TextWriter err = System.Console.Error;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.Console.SetError(log);
+		Demo.Play("drop=0");
+		System.Console.SetError(err);
+		Assert.Empty(Arms.weap);
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]
@@ -147,6 +155,11 @@ public class Jobs : Scene {
 		Demo.Play("add=4");
 		Assert.Equal(1, Arms.woodlogs);
 		Assert.Equal(2, Arms.weap.Single(w => w.name == "logs").quantity);
+		// The chosen logs are used up: they go, and the pistol in slot 0 is chosen and fires.
+		Demo.Play("choose=2");
+		Arms.weap[2].quantity = 0;
+		Demo.Play("Fire1");
+		Assert.Equal("pistol 11", Arms.chosenweap.name + " " + Arms.chosenweap.curammo);
 	}
 
 	[Fact]
