@@ -19,10 +19,10 @@ public class headrange : MonoBehaviour {
 			tg=checkdesiredtarget();
 			if(tg!=null)
 			{
-				// Player targets go buffered, so late joiners receive them; any other target sets
-				// the zombie roaming.
+				// Player targets make the zombie go for them on all clients (sent every frame, so not
+				// buffered); any other target sets the zombie roaming.
 				if(tg.tag =="Player" ||tg.tag=="otherplayer")
-		   			transform.root.GetComponent<PhotonView>().RPC("detectedplayer",PhotonTargets.AllBuffered);
+		   			transform.root.GetComponent<PhotonView>().RPC("detectedplayer",PhotonTargets.All);
 				else
 					transform.root.GetComponent<PhotonView>().RPC("freeroam",PhotonTargets.All);
 
