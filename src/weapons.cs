@@ -52,7 +52,7 @@ public class weapons : MonoBehaviour {
 	
 
 	void Update () {
-		for (int i = 0; i< weap.Count; i++) {
+		for (int i = weap.Count - 1; i >= 0; i--) {
 			if (weap[i].quantity <= 0) {
 				weap.RemoveAt(i);
 				// As with a drop, selection resets to slot 0.
