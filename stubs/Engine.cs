@@ -10,6 +10,8 @@ namespace UnityEngine {
 	public static class Engine {
 		internal static List<GameObject> scene = new List<GameObject>();
 		static List<(Behaviour, IEnumerator, float)> routines = new List<(Behaviour, IEnumerator, float)>();
+		// Destroyed objects go at the end of the frame, as in Unity.
+		internal static List<GameObject> doomed = new List<GameObject>();
 
 		public static void Frame(float deltaTime) {
 			Time.deltaTime = Time.smoothDeltaTime = deltaTime;
@@ -36,6 +38,9 @@ namespace UnityEngine {
 				if (b.GetComponent<Animator>() is Animator a && a.enabled)
 					Send(b, "OnAnimatorIK");
 			Each(all, "LateUpdate");
+			foreach (GameObject g in doomed.ToList())
+				Leave(g, true);
+			doomed.Clear();
 		}
 
 		public static void Clear() {
@@ -43,6 +48,7 @@ namespace UnityEngine {
 				Leave(g, true);
 			Resources.assets.Clear();
 			routines.Clear();
+			doomed.Clear();
 			Time.time = 0;
 		}
 

@@ -36,7 +36,7 @@ namespace UnityEngine {
 		}
 		public static void Destroy(Object obj) {
 			if (obj is GameObject g)
-				Engine.Leave(g, true);
+				Engine.doomed.Add(g);
 		}
 	}
 

@@ -35,10 +35,13 @@ public class Rules : Scene {
 		Assert.Equal(new Vector3(0, 0, 50), range.lastseen.transform.position);
 		Assert.Same(tie, range.tg);
 		Object.Destroy(tie);
+		Demo.Play("");
 		Assert.Same(low, range.checkdesiredtarget());
 		Object.Destroy(low);
+		Demo.Play("");
 		Assert.Same(range.lastseen, range.checkdesiredtarget());
 		Object.Destroy(gone);
+		Demo.Play("");
 		Assert.Null((object)unseen.checkdesiredtarget());
 	}
 
