@@ -24,8 +24,9 @@ public class aicontroller : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Once alerted, the target stays fixed instead of following the head range's pick.
-		if (!attensiononplayer) {
+		// Once alerted, the target stays fixed instead of following the head range's pick, until
+		// that target is gone.
+		if (!attensiononplayer || !target) {
 			target = rangecontroller.GetComponent<headrange> ().tg;		
 		}
 	

@@ -127,9 +127,13 @@ public class zomb_ai : MonoBehaviour {
 			}
 		}
 		
-		// A spotted player is dropped once over 20 units away, and roaming resumes.
-		if (Vector3.Distance(transform.position, curtarget.transform.position) > 20) {
+		// A spotted player is dropped once over 20 units away or gone, and roaming resumes.
+		if (!curtarget || Vector3.Distance(transform.position, curtarget.transform.position) > 20) {
 			sawtarget = false;
+		}
+		// A gone target can't be walked to: the route's waypoint takes its place.
+		if (!curtarget) {
+			curtarget = waypoints[p];
 		}
 		
 	}

@@ -189,6 +189,10 @@ public class Jobs : Scene {
 	public void AZombieSensesChasesAndHitsThePlayerAndDiesOfShots() {
 		Demo.Play("x5");
 		aicontroller zombie = Object.FindObjectsOfType<aicontroller>().Single();
+		// Alerted on another player who then leaves the game, it goes back to what it senses.
+		GameObject other = Remote();
+		zombie.alerted(other);
+		Object.Destroy(other);
 		headrange range = zombie.rangecontroller.GetComponent<headrange>();
 		Assert.Equal(new[] { "player", "house" }, range.inrange.Select(g => g.name));
 		Assert.Same(player, range.tg);
@@ -226,6 +230,14 @@ public class Jobs : Scene {
 		Assert.True(anim.GetBool("attack"));
 		player.transform.position = new Vector3(25, 0.1f, 25);
 		Demo.Play("");
+		Assert.False(walker.sawtarget);
+		// Another player it spots leaves the game: it is dropped too.
+		GameObject other = Remote();
+		other.transform.position = walker.transform.position + walker.transform.forward * 3;
+		Demo.Play("");
+		Assert.Same(other, walker.curtarget);
+		Object.Destroy(other);
+		Demo.Play("x2");
 		Assert.False(walker.sawtarget);
 	}
 }
