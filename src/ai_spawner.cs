@@ -34,7 +34,7 @@ public class ai_spawner : MonoBehaviour {
 	public void maketheenemy(Vector3 v)
 	{
 	
-		GameObject lol= PhotonNetwork.Instantiate("zombie",v,Quaternion.identity,0);
+		PhotonNetwork.Instantiate("zombie",v,Quaternion.identity,0);
 	}
 	
 }

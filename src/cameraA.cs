@@ -79,14 +79,10 @@ public class cameraA : MonoBehaviour {
 				// The player yaws with the camera, so forward movement follows the view.
 				target.transform.rotation = Quaternion.Euler(0, x, 0);
 			
-				float v = target.transform.rotation.y;
 				// The camera sits distance behind the pivot along the view and height above it.
 				Vector3 direction = rotation * Vector3.forward * distance + new Vector3 (0, -height, 0);
 		
-				Vector3 position2 = aimpos.transform.position - direction;
-		
-				
-				transform.position =  position2;
+				transform.position = aimpos.transform.position - direction;
 		}
 		if (player.GetComponent<controller> ().driving) {
 						Quaternion rotation = Quaternion.Euler (y, x, 0);

@@ -64,9 +64,6 @@ public class zomb_ai : MonoBehaviour {
 			transform.LookAt (curtarget.transform);
 
 			anim.SetBool("walk",true);
-
-			Vector3 tartget = curtarget.transform.position;
-			tartget.y = transform.position.y;
 			
 			// After an attack the zombie waits until the target is out of attack range again.
 			if (move || Vector3.Distance(transform.position, curtarget.transform.position) > attackrange) {
@@ -111,7 +108,6 @@ public class zomb_ai : MonoBehaviour {
 	}
 	
 	public void checkfortarget () {
-		Vector3 colp = transform.position + GetComponent<BoxCollider>().size;
 		
 		RaycastHit hit;
 		
