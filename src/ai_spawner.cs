@@ -14,15 +14,15 @@ public class ai_spawner : MonoBehaviour {
 			return;		
 		}
 		//check if any children are nearby and can spawn
-		foreach (Transform childs in gameObject.transform) {
+		foreach (Transform child in gameObject.transform) {
 			// A child spawns only within detectrange of the player and only once its enabledisable
 			// timer has set canspawn again.
-			if((Vector3.Distance(childs.position,player.transform.position) <= detectrange)&&childs.GetComponent<enabledisable>().canspawn)
+			if((Vector3.Distance(child.position,player.transform.position) <= detectrange)&&child.GetComponent<enabledisable>().canspawn)
 			{
-				maketheenemy(childs.position);
-				childs.GetComponent<enabledisable>().spawned++;
+				maketheenemy(child.position);
+				child.GetComponent<enabledisable>().spawned++;
 				// Clearing canspawn restarts that child's interval timer.
-				childs.GetComponent<enabledisable>().canspawn=false;
+				child.GetComponent<enabledisable>().canspawn=false;
 				
 			}	
 			

@@ -191,27 +191,27 @@ public int kol;
 	public void showinteractiontext(string t)
 	{
 		// Requires a pcanv-tagged canvas with a child named interactiontext.
-		GameObject temp = GameObject.FindWithTag ("pcanv");
-		foreach (Transform objects in temp.transform) {
-						if (objects.name == "interactiontext") {
-								objects.GetComponent<UnityEngine.UI.Text> ().text = t;
+		GameObject canvas = GameObject.FindWithTag ("pcanv");
+		foreach (Transform child in canvas.transform) {
+						if (child.name == "interactiontext") {
+								child.GetComponent<UnityEngine.UI.Text> ().text = t;
 						}
 				}
 	}
 	[RPC]
 	//transfers item from static object to player's item list
-	public void gettheitem(int lol)
+	public void gettheitem(int itemid)
 	{
 		// Ids outside allweap are ignored, since they arrive over the network.
-		if (!indexinrange (GetComponent<weapons>().allweap, lol))
+		if (!indexinrange (GetComponent<weapons>().allweap, itemid))
 			return;
 		
 		// A weapon already held stacks by quantity; otherwise the allweap entry is added.
-		if(GetComponent<weapons>().weap.Contains (GetComponent<weapons>().allweap[lol])){
-			for(int cou=0;cou<GetComponent<weapons>().weap.Count;cou++){
-				if(GetComponent<weapons>().weap[cou]==GetComponent<weapons>().allweap[lol])
+		if(GetComponent<weapons>().weap.Contains (GetComponent<weapons>().allweap[itemid])){
+			for(int i=0;i<GetComponent<weapons>().weap.Count;i++){
+				if(GetComponent<weapons>().weap[i]==GetComponent<weapons>().allweap[itemid])
 				{
-					GetComponent<weapons>().weap[cou].quantity+=1;
+					GetComponent<weapons>().weap[i].quantity+=1;
 				}
 				
 			}
@@ -221,7 +221,7 @@ public int kol;
 
 		}
 		else
-		GetComponent<weapons>().weap.Add(GetComponent<weapons>().allweap[lol]);
+		GetComponent<weapons>().weap.Add(GetComponent<weapons>().allweap[itemid]);
 		
 	
 
@@ -232,19 +232,19 @@ public int kol;
 	}
 	[RPC]
 	//drops an item
-	public void drop(int lol)
+	public void drop(int slot)
 	{
-	if (!indexinrange (GetComponent<weapons>().weap, lol))
+	if (!indexinrange (GetComponent<weapons>().weap, slot))
 		return;
 	// The last unit removes the entry, otherwise quantity drops by one; either way selection
 	// resets to slot 0.
-	if(GetComponent<weapons>().weap[lol].quantity==1){
-		GetComponent<weapons>().weap.RemoveAt(lol);
+	if(GetComponent<weapons>().weap[slot].quantity==1){
+		GetComponent<weapons>().weap.RemoveAt(slot);
 		
 		}
 		else
 		{
-			GetComponent<weapons>().weap[lol].quantity--;
+			GetComponent<weapons>().weap[slot].quantity--;
 		}
 		GetComponent<weapons>().choosen=0;
 	}

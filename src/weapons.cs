@@ -268,22 +268,22 @@ public class weapons : MonoBehaviour {
 		GetComponent<AudioSource>().PlayOneShot(reloadauido);
 	}
 	[RPC]
-	public void addathing (int ol){
-		if (ol < 0 || ol >= allweap.Count) {
+	public void addathing (int itemid){
+		if (itemid < 0 || itemid >= allweap.Count) {
 			return;
 		}
 		// A weapon already held gains quantity instead of a second entry; entries are the same
 		// objects as in allweap, so the change shows there too.
-		if (weap.Contains(allweap[ol])) {
+		if (weap.Contains(allweap[itemid])) {
 
 			for (int w = 0; w<weap.Count; w++) {
-				if (weap[w] == allweap[ol]) {
+				if (weap[w] == allweap[itemid]) {
 					weap[w].quantity += 1;
          }
       }
 	}
 		else {
-			weap.Add(allweap[ol]);
+			weap.Add(allweap[itemid]);
 		}
 		if (gameObject.tag == "Player") {
 			save();

@@ -84,10 +84,10 @@ public class zomb_ai : MonoBehaviour {
 		else if (!sawtarget) {
 
 			curtarget = waypoints[p];
-			Vector3 tartget = curtarget.transform.position;
-			tartget.y = transform.position.y;
+			Vector3 target = curtarget.transform.position;
+			target.y = transform.position.y;
 			
-			transform.LookAt (tartget);
+			transform.LookAt (target);
 			anim.SetBool("walk",true);
 			transform.Translate(Vector3.forward * speed* Time.deltaTime);
 			
