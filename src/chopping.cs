@@ -7,7 +7,7 @@ public class chopping : MonoBehaviour {
 	public GameObject treegui;
 	public float treecuttime;
 	public float tim;
-	bool accelearate;
+	bool cutting;
 	// Use this for initialization
 	void Start () {
 	
@@ -21,11 +21,11 @@ public class chopping : MonoBehaviour {
 		// When tim reaches treecuttime the chop ends and the bar hides.
 		if (tim >= treecuttime) {
 				tim=0;
-				accelearate=false;
+				cutting=false;
 				
 				
 			}
-		if(accelearate)
+		if(cutting)
 			
 				{
 					tim+=Time.deltaTime;
@@ -36,7 +36,7 @@ public class chopping : MonoBehaviour {
 					treefill.GetComponent<UnityEngine.UI.Image>().fillAmount=tim/treecuttime;
 					}
 				}
-			if (!accelearate) {
+			if (!cutting) {
 				treegui.SetActive(false);
 			}
 
@@ -51,7 +51,7 @@ public class chopping : MonoBehaviour {
 
 
 		GetComponent<controller> ().enabled = false;
-		accelearate=true;
+		cutting=true;
 		yield return new WaitForSeconds(treecuttime);
 		
 		GetComponent<controller> ().enabled = true;

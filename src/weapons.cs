@@ -15,8 +15,8 @@ public class weapons : MonoBehaviour {
 	public bool canshoot;
 	AudioClip shootaudio;
 	AudioClip blankaudio;
-	AudioClip reloadauido;
-	AudioClip whoaudio;
+	AudioClip reloadaudio;
+	AudioClip whooshaudio;
 	public int woodlogs;
 	public int money;
 	public int foodq;
@@ -87,8 +87,8 @@ public class weapons : MonoBehaviour {
 		chosenweap = weap[choosen];
 		shootaudio = (AudioClip)Resources.Load(chosenweap.shootaudio);
 		blankaudio = (AudioClip)Resources.Load ("blank");
-		whoaudio = (AudioClip)Resources.Load ("whoosh");
-		reloadauido = (AudioClip)Resources.Load ("reload");
+		whooshaudio = (AudioClip)Resources.Load ("whoosh");
+		reloadaudio = (AudioClip)Resources.Load ("reload");
 
 		foreach(Transform child in hand.transform)
 		{
@@ -203,7 +203,7 @@ public class weapons : MonoBehaviour {
 					GetComponent<AudioSource>().PlayOneShot(shootaudio);
 				}
 				else {
-					GetComponent<AudioSource>().PlayOneShot(whoaudio);
+					GetComponent<AudioSource>().PlayOneShot(whooshaudio);
 				}
 				
 				RaycastHit hit;
@@ -253,7 +253,7 @@ public class weapons : MonoBehaviour {
 		chosenweap.curammo = chosenweap.clipsize;
 		chosenweap.maxammo-= chosenweap.clipsize;
 		anim.SetTrigger("reload");
-		GetComponent<AudioSource>().PlayOneShot(reloadauido);
+		GetComponent<AudioSource>().PlayOneShot(reloadaudio);
 		if (gameObject.tag == "Player") {
 			save ();
 		}
@@ -265,7 +265,7 @@ public class weapons : MonoBehaviour {
 
 	public void cannowshoot (){
 		canshoot = true;
-		GetComponent<AudioSource>().PlayOneShot(reloadauido);
+		GetComponent<AudioSource>().PlayOneShot(reloadaudio);
 	}
 	[RPC]
 	public void addathing (int itemid){
