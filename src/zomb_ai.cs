@@ -123,13 +123,14 @@ public class zomb_ai : MonoBehaviour {
 			}
 		}
 		
-		// A spotted player is dropped once over 20 units away or gone, and roaming resumes.
-		if (!curtarget || Vector3.Distance(transform.position, curtarget.transform.position) > 20) {
-			sawtarget = false;
-		}
-		// A gone target can't be walked to: the route's waypoint takes its place.
+		// A gone target is dropped, and the route's waypoint takes its place.
 		if (!curtarget) {
+			sawtarget = false;
 			curtarget = waypoints[p];
+		}
+		// A spotted player is dropped once over 20 units away, and roaming resumes.
+		if (Vector3.Distance(transform.position, curtarget.transform.position) > 20) {
+			sawtarget = false;
 		}
 		
 	}
